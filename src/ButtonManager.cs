@@ -51,7 +51,7 @@ public class ButtonManager : MonoBehaviour {
 	{
 		// Runs only from the title state while the option panel is closed, so repeated taps cannot
 		// restart the intro.
-		if(_state.eGameState == InGameState.GameState.E_GAME_START && !MenuBar.Instance.isOption)
+		if(_state.eGameState == InGameState.GameState.E_GAME_MENU && !MenuBar.Instance.isOption)
 		{
 		SoundManager.Shared.PlaySFXSound(SoundManager.eSFX.E_SFX_START);
 

@@ -185,7 +185,7 @@ public class InGameState : MonoBehaviour
             this.Donut.SetActive(true);
             if (this.Donut.transform.position.y > -1.3f)
             {
-                this.Cat.GetComponent<InGameCat>().catAniState.isSurp = true;
+                this.Cat.GetComponent<InGameCat>().isSurp = true;
                 this.Cat.GetComponent<Animator>().enabled = true;
             }
         }

@@ -55,7 +55,7 @@ public class MenuCropIRIS : MonoBehaviour
 				toSize = 0;
 			}
 
-			if (_state.eGameState == InGameState.GameState.E_GAME_MAIN ||
+			if (_state.eGameState == InGameState.GameState.E_GAME_MENU ||
 			    _state.eGameState == InGameState.GameState.E_GAME_INTRO)
 			{
 				Speed = 0.1f;

@@ -18,7 +18,7 @@ public class MenuJump : MonoBehaviour
 	// Update is called once per frame
 	void Update ()
 	{
-		if (GameObject.Find("GameState").GetComponent<InGameState>().eGameState == InGameState.GameState.E_GAME_MAIN && !MenuBar.Instance.isOption)
+		if (GameObject.Find("GameState").GetComponent<InGameState>().eGameState == InGameState.GameState.E_GAME_MENU && !MenuBar.Instance.isOption)
 		{
 			// The offset is interval * sin(rot) * deltaTime around originY, so at a steady 60 fps
 			// it bobs about 0.083 units each way.

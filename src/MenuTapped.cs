@@ -15,9 +15,9 @@ public class MenuTapped : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 	
-		// Only READY turns into INTRO here. From NORMAL on, every object but GameInfoObj hides
+		// Only MENU turns into INTRO here. From NORMAL on, every object but GameInfoObj hides
 		// itself.
-		if(MenuBar.Instance.GameStarted && gameState.eGameState == InGameState.GameState.E_GAME_READY) 
+		if(MenuBar.Instance.GameStarted && gameState.eGameState == InGameState.GameState.E_GAME_MENU) 
 		{
 			gameState.eGameState = InGameState.GameState.E_GAME_INTRO;
 		
@@ -28,7 +28,7 @@ public class MenuTapped : MonoBehaviour {
 			gameObject.SetActive(false);
 		}
 		
-		if(gameState.eGameState == InGameState.GameState.E_GAME_READY || gameState.eGameState == InGameState.GameState.E_GAME_INTRO)
+		if(gameState.eGameState == InGameState.GameState.E_GAME_MENU || gameState.eGameState == InGameState.GameState.E_GAME_INTRO)
 		{
 			// Both branches ease y back toward the height captured in Start, whatever the state.
 			currentMove = Mathf.SmoothStep(currentMove, toMove, 0.2f);	
