@@ -23,6 +23,8 @@ public class UIButton : MonoBehaviour
     string _normalSprite;
     public string hoverSprite;
     public string pressedSprite;
+    /// <summary>The click bindings that a scene sets in the inspector.</summary>
+    public readonly System.Collections.Generic.List<System.Action> onClick = new System.Collections.Generic.List<System.Action>();
 
     public string normalSprite
     {

@@ -28,6 +28,9 @@ namespace UnityEngine.Advertisements
 
         public static bool isReady() { return isInitialized; }
 
+        /// <summary>Not initialized again, for a new start of the player.</summary>
+        public static void Reset() { isInitialized = false; }
+
         public static void Show() { Show(null, null); }
 
         public static void Show(string zoneId, ShowOptions options)

@@ -61,11 +61,22 @@ namespace UnityEngine
         public static void LogError(object message) { Write("Error: " + message); }
         public static void LogException(Exception e) { Write("Exception: " + e); }
 
+        static StreamWriter file;
+        static string filePath;
+
         static void Write(object message)
         {
             string line = message == null ? "Null" : message.ToString();
             Engine.Log.Add(line);
-            if (Engine.DataPath != null) File.AppendAllText(Path.Combine(Engine.DataPath, "Player.log"), line + "\n");
+            if (Engine.DataPath == null) return;
+            string path = Path.Combine(Engine.DataPath, "Player.log");
+            if (path != filePath)
+            {
+                file?.Dispose();
+                file = new StreamWriter(path, false) { AutoFlush = true };
+                filePath = path;
+            }
+            file.WriteLine(line);
         }
     }
 
