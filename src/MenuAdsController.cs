@@ -20,7 +20,7 @@ public class MenuAdsController : MonoBehaviour {
 
 	bool UpdateState = true;
 
-	void Start ()
+	void OnEnable ()
 	{
 		// Sets the look right away so the first frame matches the timer state before polling
 		// starts.

@@ -107,14 +107,12 @@ public class MenuAdsTimer : MonoBehaviour
 		{
 			Minute = TempTime / 60;
 			Second = TempTime %60;
+			// The cooldown goes on from the time left.
+			StartTimer();
 		}
 
 		// Clears the timestamp so the same sleep time is not taken off twice.
 		PlayerPrefs.SetString("LastPlayTime", "0");
-
-		// Starts the coroutine every time. If ads are already enabled it only ticks without
-		// counting down.
-		StartTimer();
 	}
 
 	/// <summary>

@@ -16,6 +16,7 @@ static class Game
     {
         dir = dir ?? NewFolder();
         Player.Start(dir);
+        UnityEngine.Random.InitState(7);
         return dir;
     }
 
