@@ -69,6 +69,8 @@ public class AndroidInAppPurchaseManager
     public static AndroidInAppPurchaseManager instance { get { return _instance ?? (_instance = new AndroidInAppPurchaseManager()); } }
 
     public readonly AndroidInventory inventory = new AndroidInventory();
+    /// <summary>Purchases answer paid: only a test's own call sets this.</summary>
+    public bool AnswerPaid;
     readonly List<string> products = new List<string>();
 
     public void addProduct(string sku) { products.Add(sku); }
@@ -82,7 +84,9 @@ public class AndroidInAppPurchaseManager
     public void purchase(string sku)
     {
         Debug.Log("AndroidInAppPurchaseManager.purchase " + sku);
-        Engine.NextFrame(() => ActionProductPurchased?.Invoke(new BillingResult { isSuccess = false, message = "unpaid", purchase = new GooglePurchaseTemplate { SKU = sku } }));
+        bool paid = AnswerPaid;
+        if (paid) inventory.AddPurchase(sku);
+        Engine.NextFrame(() => ActionProductPurchased?.Invoke(new BillingResult { isSuccess = paid, message = paid ? "paid" : "unpaid", purchase = new GooglePurchaseTemplate { SKU = sku } }));
     }
 
     /// <summary>A new store with nothing bought and no handlers, for a new start of the player.</summary>
