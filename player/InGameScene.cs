@@ -127,28 +127,15 @@ public static partial class Scenes
         blocks.Coins = Pool("CoinObjects", 10, b =>
         {
             b.tag = "Coin";
-            Box(b, 0.6f, 0.4f);
-            InGameItemBlock item = b.AddComponent<InGameItemBlock>();
-            item.coinObjs = Obj("Coin", b);
-            item.coinObjs.AddComponent<Animator>();
-            Renderer(item.coinObjs, "Coin");
+            InGameItemBlock item = ItemBlock(b);
+            item.coinObjs = ItemChild(b, "Coin", "Coin");
             item.feverObjs = new[] { Inactive(Obj("FeverDonut", b)) };
         });
-        blocks.Food = Pool("food", 4, b =>
-        {
-            Box(b, 0.6f, 0.4f);
-            InGameItemBlock item = b.AddComponent<InGameItemBlock>();
-            item.itemObj = Obj("Item", b);
-            item.itemObj.AddComponent<Animator>();
-            Renderer(item.itemObj, "Food");
-        });
+        blocks.Food = Pool("food", 4, b => ItemBlock(b).itemObj = ItemChild(b, "Item", "Food"));
         blocks.Beer = Pool("BeerObject", 4, b =>
         {
-            Box(b, 0.6f, 0.4f);
-            InGameItemBlock item = b.AddComponent<InGameItemBlock>();
-            item.beerObj = Obj("Beer", b);
-            item.beerObj.AddComponent<Animator>();
-            Renderer(item.beerObj, "Beer");
+            InGameItemBlock item = ItemBlock(b);
+            item.beerObj = ItemChild(b, "Beer", "Beer");
             item.beerEffect = Obj("BeerEffect", b);
         });
         blocks.Tutorial = Pool("TutorialObject", 4, b =>
@@ -342,6 +329,21 @@ public static partial class Scenes
         Renderer(block, "Block");
         Box(block, 1.4f, 0.4f);
         block.AddComponent<Rigidbody2D>().isKinematic = true;
+    }
+
+    static InGameItemBlock ItemBlock(GameObject block)
+    {
+        Box(block, 0.6f, 0.4f);
+        return block.AddComponent<InGameItemBlock>();
+    }
+
+    /// <summary>What an item block carries: a child with its animator and sprite.</summary>
+    static GameObject ItemChild(GameObject block, string name, string sprite)
+    {
+        GameObject child = Obj(name, block);
+        child.AddComponent<Animator>();
+        Renderer(child, sprite);
+        return child;
     }
 
     /// <summary>A pool of blocks, its children, each made by the given recipe.</summary>

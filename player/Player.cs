@@ -56,11 +56,12 @@ public static class Player
         return !Engine.QuitRequested;
     }
 
-    /// <summary>Presses, releases and clicks an active object as NGUI does, when its collider is on.</summary>
+    /// <summary>Presses, releases and clicks an active object as NGUI does, when its collider is on
+    /// (an object scaled to nothing, as the closed option box, can't be touched).</summary>
     public static void Click(string name)
     {
         GameObject go = GameObject.Find(name);
-        if (go == null) return;
+        if (go == null || go.transform.lossyScale.x == 0) return;
         BoxCollider box = go.GetComponent<BoxCollider>();
         if (box != null && !box.enabled) return;
         Engine.Send(go, "OnPress", true);

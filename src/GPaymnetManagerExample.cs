@@ -6,7 +6,7 @@ using UnityEngine;
 /// </summary>
 public class GPaymnetManagerExample
 {
-	public const string CAT_SKU = "com.fenvora.donutcat.cat.";
+	private const string CAT_SKU = "com.fenvora.donutcat.cat.";
 
 	public static bool isInited = false;
 
