@@ -173,13 +173,21 @@ public class RunTests
         Assert.Equal(6, InGameState.GameDoneCount);
     }
 
+    /// <summary>Ten more deaths counted, then a run (from the title, or again from the box) that
+    /// ends in the eleventh.</summary>
+    static void DieToTheRatingPopup(bool fromTheBox)
+    {
+        for (int i = 0; i < 10; i++) GameDataManager.Shared.DeadCountPlus();
+        if (fromTheBox) Game.Do("click GoStart", "wait 0.5");
+        else Game.StartRun();
+        Game.Until(E_GAME_RATING, 20);
+    }
+
     [Fact]
     public void EveryEleventhDeathShowsTheRatingPopupInsteadOfTheBox()
     {
         Game.ToTitle();
-        for (int i = 0; i < 10; i++) GameDataManager.Shared.DeadCountPlus();
-        Game.StartRun();
-        Game.Until(E_GAME_RATING, 20);
+        DieToTheRatingPopup(false);
         Game.Do("wait 0.6");
         Assert.True(Game.Active("RatePopUp"));
         Assert.False(Game.Active("Over"));
@@ -195,16 +203,12 @@ public class RunTests
     public void RemindShowsTheBoxAndAsksAgainWhileNoAsksNeverAgain()
     {
         Game.ToTitle();
-        for (int i = 0; i < 10; i++) GameDataManager.Shared.DeadCountPlus();
-        Game.StartRun();
-        Game.Until(E_GAME_RATING, 20);
+        DieToTheRatingPopup(false);
         Game.Do("wait 0.6", "click RemindButton", "wait 0.6");
         Assert.True(Game.Active("Over") && !Game.Active("RatePopUp"));
         Assert.False(GameDataManager.Shared.isEnableRate());
 
-        for (int i = 0; i < 10; i++) GameDataManager.Shared.DeadCountPlus();
-        Game.Do("click GoStart", "wait 0.5");
-        Game.Until(E_GAME_RATING, 20);
+        DieToTheRatingPopup(true);
         Game.Do("wait 0.6", "click NoButton", "wait 0.6");
         Assert.True(Game.Active("Over"));
         Assert.True(GameDataManager.Shared.isEnableRate());
