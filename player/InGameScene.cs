@@ -99,7 +99,7 @@ public static partial class Scenes
         donut.DonutAni = Obj("DonutAni", donutObj).AddComponent<Animator>();
         donut._Dust = Obj("Dust", donutObj).AddComponent<ParticleSystem>();
 
-        GameObject foundObj = Obj("Found");
+        GameObject foundObj = Obj("Found", catObj);
         Box(foundObj, 3.2f, 1.2f);
         foundObj.AddComponent<InGameFound>().Cat = catObj;
 

@@ -13,7 +13,7 @@ public class MenuContinue : MonoBehaviour
 	float TempCount;
 
 
-	void Start()
+	void OnEnable()
 	{
 		Count = 3;
 		TempCount = 0;

@@ -20,6 +20,8 @@ public class ContinueTests
         UserManager user = UserManager.Shared;
         int coins = user.CoinCount;
         Assert.Contains("ContinueBtn/ContinueBG sprite UI_BTN_BG7", Game.Do("show"));
+        Game.Do("wait 1");
+        Assert.Equal("2", Game.Find<UILabel>("CountDown").text);
         Game.Do("click ContinueBtn");
         Assert.Equal(coins - 100, user.CoinCount);
         Assert.Equal(coins - 100, GameDataManager.Shared.GetCoin());
@@ -47,6 +49,7 @@ public class ContinueTests
         Assert.EndsWith("E_SFX_TAP", Game.Played);
         Assert.Equal(coins, user.CoinCount);
         Assert.Equal(E_GAME_CONTINUE, Game.State.eGameState);
+        Assert.StartsWith("3210", Game.CountDown());
     }
 
     [Fact]

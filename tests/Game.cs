@@ -88,6 +88,19 @@ static class Game
         Until(InGameState.GameState.E_GAME_STOP, 10);
     }
 
+    /// <summary>Runs frames while the continue popup shows; returns the counts that it showed.</summary>
+    public static string CountDown()
+    {
+        string counted = "";
+        while (Active("CountDown"))
+        {
+            string shown = Find<UILabel>("CountDown").text;
+            if (!counted.EndsWith(shown)) counted += shown;
+            Engine.Frame();
+        }
+        return counted;
+    }
+
     public static string Played { get { return string.Join(",", SoundManager.Shared.SFX_Source.played); } }
 
     public static string Log { get { return string.Join("\n", Engine.Log); } }

@@ -59,6 +59,14 @@ public class RunTests
         Assert.True(user.BonusScore >= 10 && user.BonusScore % 10 == 0);
         Assert.True(Game.Active("BonusL2") || Game.Active("BonusR2"));
         Assert.Equal(E_GAME_NORMAL, Game.State.eGameState);
+
+        // A cool tap from the right lane: an obstacle on the cat's side just ahead pays too.
+        Game.Dodge(10, () => Game.Cat.eCatPosition == InGameCat.CatPosition.E_CAT_RIGHT && Game.ObstacleAhead(1f));
+        float real = user.RealScore;
+        int combo = user.ComboStack;
+        Game.Do("tap");
+        Assert.Equal(real + 10, user.RealScore);
+        Assert.Equal(combo + 1, user.ComboStack);
     }
 
     [Fact]
@@ -115,14 +123,7 @@ public class RunTests
         Game.Do("wait 0.5");
         Assert.Equal("3", Game.Find<UILabel>("CountDown").text);
         Assert.Equal("100", Game.Find<UILabel>("ContinueLabel").text);
-        string counted = "3";
-        while (Game.Active("CountDown"))
-        {
-            string shown = Game.Find<UILabel>("CountDown").text;
-            if (!counted.EndsWith(shown)) counted += shown;
-            UnityEngine.Engine.Frame();
-        }
-        Assert.StartsWith("3210", counted);
+        Assert.StartsWith("3210", Game.CountDown());
         Assert.Equal(E_GAME_FISH, Game.State.eGameState);
     }
 

@@ -80,10 +80,11 @@ namespace UnityEngine
         public Vector2 offset;
         public Vector2 size = new Vector2(1, 1);
 
-        /// <summary>Boxes at the position plus offset, size times scale; rotation is not used.</summary>
+        /// <summary>Boxes at the position plus the offset turned by the world rotation (a flip about
+        /// x turns it to the other side, as in Unity's 2D physics), size times scale.</summary>
         internal bool Overlaps(BoxCollider2D other)
         {
-            Vector3 a = transform.position + (Vector3)offset, b = other.transform.position + (Vector3)other.offset;
+            Vector3 a = transform.position + transform.rotation * offset, b = other.transform.position + other.transform.rotation * other.offset;
             Vector3 sa = transform.lossyScale, sb = other.transform.lossyScale;
             return Math.Abs(a.x - b.x) * 2 < Math.Abs(size.x * sa.x) + Math.Abs(other.size.x * sb.x)
                 && Math.Abs(a.y - b.y) * 2 < Math.Abs(size.y * sa.y) + Math.Abs(other.size.y * sb.y);

@@ -155,7 +155,7 @@ namespace UnityEngine
         Transform _parent;
         public Vector3 localPosition;
         public Vector3 localScale = Vector3.one;
-        public Quaternion rotation = Quaternion.identity;
+        public Quaternion localRotation = Quaternion.identity;
 
         public Transform parent
         {
@@ -192,7 +192,18 @@ namespace UnityEngine
             }
         }
 
-        public void Rotate(Vector3 axis, float angle) { rotation = rotation * Quaternion.AngleAxis(angle, axis); }
+        /// <summary>World rotation: the parents' rotations, then this local one.</summary>
+        public Quaternion rotation
+        {
+            get { return _parent == null ? localRotation : _parent.rotation * localRotation; }
+            set
+            {
+                Quaternion p = _parent == null ? Quaternion.identity : _parent.rotation;
+                localRotation = new Quaternion(-p.x, -p.y, -p.z, p.w) * value;
+            }
+        }
+
+        public void Rotate(Vector3 axis, float angle) { localRotation = localRotation * Quaternion.AngleAxis(angle, axis); }
 
         internal void Collect(List<GameObject> list)
         {
