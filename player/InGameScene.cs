@@ -258,7 +258,7 @@ public static partial class Scenes
         state.Resume = pause;
 
         GameObject rate = Inactive(Obj("RatePopUp", ui));
-        Label("RateText", rate, "Do you like Donut Cat? Please rate it!", 0, 100f);
+        Label("RateText", rate, "Do you like this game? Please rate it!", 0, 100f);
         MenuButton("YesButton", rate, "UI_BTN_Yes", -150f, 0);
         MenuButton("RemindButton", rate, "UI_BTN_Remind", 0, 0);
         MenuButton("NoButton", rate, "UI_BTN_No", 150f, 0);

@@ -45,7 +45,9 @@ public static class Player
             case "quit": return false;
             case "wait": Engine.Run(float.Parse(arg, CultureInfo.InvariantCulture)); break;
             case "tap": Input.QueueTap(); Engine.Frame(); break;
-            case "key": Input.QueueKey((KeyCode)Enum.Parse(typeof(KeyCode), arg)); Engine.Frame(); break;
+            case "key":
+                if (!Enum.TryParse(arg, out KeyCode key)) { output.WriteLine("unknown key: " + arg); break; }
+                Input.QueueKey(key); Engine.Frame(); break;
             case "click": Click(arg); Engine.Frame(); break;
             case "drag": Scenes.Drag(float.Parse(arg, CultureInfo.InvariantCulture)); Engine.Frame(); break;
             case "pause": Pause(true); Engine.Frame(); break;

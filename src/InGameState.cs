@@ -280,7 +280,8 @@ public class InGameState : MonoBehaviour
                     }
 
                     Over.SetActive(true);
-                    StartCoroutine(GameObject.Find("EveryShareButton").GetComponent<MenuEveryShareButton>().evUpdate());
+                    MenuEveryShareButton shareButton = GameObject.Find("EveryShareButton").GetComponent<MenuEveryShareButton>();
+                    shareButton.StartCoroutine(shareButton.evUpdate());
                     Continue.SetActive(false);
                     this.scrollManager.GetComponent<scrollManager>().scrollSpeed = 0;
                     OverBoxState = true;

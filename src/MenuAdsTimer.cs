@@ -116,13 +116,15 @@ public class MenuAdsTimer : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Same as AwakeGetSleepTime, but it never enables ads and never starts the timer.
+	/// Same as AwakeGetSleepTime on a resume, but it never starts a timer: a sleep longer than the
+	/// time left sets it to 0:00, so the running cooldown ends at its next tick. A "0" timestamp
+	/// (already used) changes nothing.
 	/// </summary>
 	public void GetSleepTime()
 	{
 		string OldTime = PlayerPrefs.GetString("LastPlayTime", "NULL");
 
-		if (OldTime == "NULL")
+		if (OldTime == "NULL" || OldTime == "0")
 		{
 			return;
 		}
@@ -154,6 +156,8 @@ public class MenuAdsTimer : MonoBehaviour
 
 		if (TempTime <= 0)
 		{
+			Minute = 0;
+			Second = 0;
 		}
 		
 		else

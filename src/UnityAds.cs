@@ -81,10 +81,11 @@ public class UnityAds : MonoBehaviour
     public void ShowAd(string placementId = "")
     {
         ShowOptions options = new ShowOptions();
-        options.resultCallback = HandleShowResult;
 
         // Both a null and an empty placement fall back to the rewarded zone.
         if (string.IsNullOrEmpty(placementId)) placementId = zoneID;
+        // Only the rewarded zone grants a continue when its ad finishes.
+        if (placementId == zoneID) options.resultCallback = HandleShowResult;
         Advertisement.Show(placementId, options);
     }
 

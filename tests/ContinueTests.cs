@@ -117,12 +117,29 @@ public class ContinueTests
         Assert.Equal(E_GAME_NORMAL, Game.State.eGameState);
         Assert.False(Game.Active("Pause"));
 
+        // A second run of the same start: the GameState kept from the first one resumes too.
+        Game.Until(E_GAME_OVER, 20);
+        Game.Do("wait 0.6", "click ToMain", "wait 1");
+        Game.StartRun();
+        Game.Do("pause");
+        PlayerPrefs.SetString("LastPlayTime", System.DateTime.Now.AddSeconds(-20).ToBinary().ToString());
+        left = MenuAdsTimer.Shared.Minute * 60 + MenuAdsTimer.Shared.Second;
+        Game.Do("resume");
+        Assert.InRange(left - (MenuAdsTimer.Shared.Minute * 60 + MenuAdsTimer.Shared.Second), 20, 21);
+
         Game.Do("pause");
         PlayerPrefs.SetString("LastPlayTime", System.DateTime.Now.AddSeconds(-30).ToBinary().ToString());
         left = MenuAdsTimer.Shared.Minute * 60 + MenuAdsTimer.Shared.Second;
         Game.ToTitle(dir);
         Assert.InRange(left - (MenuAdsTimer.Shared.Minute * 60 + MenuAdsTimer.Shared.Second), 30, 37);
         Assert.False(MenuAdsTimer.Shared.AdsEnable);
+
+        // A sleep longer than the time left ends the running cooldown.
+        Game.Do("pause");
+        left = MenuAdsTimer.Shared.Minute * 60 + MenuAdsTimer.Shared.Second;
+        PlayerPrefs.SetString("LastPlayTime", System.DateTime.Now.AddSeconds(-left - 5).ToBinary().ToString());
+        Game.Do("resume", "wait 1");
+        Assert.True(MenuAdsTimer.Shared.AdsEnable);
     }
 
     [Fact]

@@ -6,7 +6,7 @@ static class Game
 {
     public static string NewFolder()
     {
-        string dir = Path.Combine(Path.GetTempPath(), "donutcat-" + Path.GetRandomFileName());
+        string dir = Path.Combine(Path.GetTempPath(), "playertest-" + Path.GetRandomFileName());
         Directory.CreateDirectory(dir);
         return dir;
     }

@@ -172,6 +172,7 @@ public class RunTests
         Game.Until(E_GAME_OVER, 20);
         Assert.Contains("Advertisement.Show stageResult", Game.Log);
         Assert.Equal(6, InGameState.GameDoneCount);
+        Assert.DoesNotContain("Exception", Game.Log);
     }
 
     /// <summary>Ten more deaths counted, then a run (from the title, or again from the box) that

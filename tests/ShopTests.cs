@@ -27,7 +27,7 @@ public class ShopTests
         Assert.Contains("Shop/UserCostumeLabel label \"0\"", shop);
         Assert.Contains("Shop/AllCostumeLabel label \"13\"", shop);
         Assert.Contains("Shop/WornCat sprite Cat_0", shop);
-        Assert.Contains("Shop/ItemName label \"Donut Cat\"", shop);
+        Assert.Contains("Shop/ItemName label \"Classic Cat\"", shop);
         Assert.Contains("Shop/CatItemButton sprite UI_Icon_CatShop_On", shop);
         Assert.Contains("ShopBoyText label \"" + Comment(0) + "\"", shop);
         Assert.True(Game.Active("CatScroll") && !Game.Active("GlassScroll"));

@@ -68,6 +68,8 @@ public class StartUpTests
         Assert.False(Game.Active("CreditText") || Game.Active("OptionBackButton"));
         Assert.Equal("E_BGM_MAINTITLE", SoundManager.Shared.BGM_Source.clip.name);
 
+        Assert.Equal("unknown key: Back\n", Game.Do("key Back").Replace("\r", ""));
+        Assert.False(Game.Active("QuitPopUp"));
         Game.Do("key Escape");
         Assert.True(Game.Active("QuitPopUp"));
         Game.Do("click No");
