@@ -39,7 +39,7 @@ public class CreateBranch : MonoBehaviour {
 			}
 
 			BoxCollider2D ObjColl = obj.AddComponent<BoxCollider2D>();
-			ObjColl.size = Block1ColSize;
+			ObjColl.size = (BlockPicker == 0) ? Block1ColSize : (BlockPicker == 1) ? Block2ColSize : Block3ColSize;
 
 			Rigidbody2D ObjRigid = obj.AddComponent<Rigidbody2D>();
 

@@ -20,6 +20,12 @@ public class EveryPlayManager : MonoBehaviour {
         // Every instance subscribes to the permission event, but only the first becomes Shared.
         if( _shared == null ) { _shared = this; }
 	}
+
+	void OnDestroy()
+	{
+		Everyplay.FaceCamRecordingPermission -= FaceCamRecordingPermission;
+		Everyplay.UploadDidComplete -= HandleUploadDidComplete;
+	}
 	
 	public bool isRecEveryPlay()
 	{
@@ -57,8 +63,8 @@ public class EveryPlayManager : MonoBehaviour {
 			Everyplay.SetMetadata("Score", UserManager.Shared.GameScore+UserManager.Shared.BonusScore);
 			Everyplay.ShowSharingModal();
 		                        
-			// The handler is added on every call, so after n calls it runs n times per finished
-			// upload.
+			// The handler is added once, however many times this is called.
+			Everyplay.UploadDidComplete -= HandleUploadDidComplete;
 			Everyplay.UploadDidComplete += HandleUploadDidComplete;
 
 

@@ -20,6 +20,13 @@ public class FBManagerNative : MonoBehaviour
         SA_Singleton<SPFacebook>.instance.Init();
     }
 
+    void OnDestroy()
+    {
+        SA_Singleton<SPFacebook>.instance.OnInitCompleteAction -= OnInit;
+        SA_Singleton<SPFacebook>.instance.OnAuthCompleteAction -= OnAuth;
+        SA_Singleton<SPFacebook>.instance.OnPostingCompleteAction -= OnPost;
+    }
+
     void OnInit()
     {
         if (SA_Singleton<SPFacebook>.instance.IsLoggedIn)

@@ -81,8 +81,12 @@ public class GPGSMgr : MonoBehaviour
 
     public void ArchievementProgress(int index)
     {
-
-        Social.ReportProgress(IDAndroid[index], 100.00, (bool result) =>
+#if UNITY_IPHONE
+        string[] ids = IDiOS;
+#else
+        string[] ids = IDAndroid;
+#endif
+        Social.ReportProgress(ids[index], 100.00, (bool result) =>
         {
             if (result)
             {

@@ -503,6 +503,7 @@ public class GameDataManager : MonoBehaviour
                 {
                     BlockLine block = patternLineList[i];
                     Swap(ref block.left, ref block.right);
+                    patternLineList[i] = block;
                 }
             }
         }
@@ -522,6 +523,7 @@ public class GameDataManager : MonoBehaviour
                 {
                     BlockLine block = patternLineList[i];
                     Swap(ref block.left, ref block.right);
+                    patternLineList[i] = block;
                 }
             }
         }

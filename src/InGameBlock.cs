@@ -8,7 +8,7 @@ public class InGameBlock : MonoBehaviour {
          sprite = gameObject.GetComponent<SpriteRenderer>().sprite;
          float ppu = sprite.bounds.size.y;
          float rectSize = sprite.rect.height / ppu;
-         ppu = ppu/rectSize;
+         ppu = sprite.rect.height/rectSize;
          return ppu;
      }
  }

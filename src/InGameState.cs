@@ -102,8 +102,13 @@ public class InGameState : MonoBehaviour
 
     private bool feverEffectState;
 
+    private static InGameState _shared = null;
+
     private void Awake()
     {
+        // The GameState of a scene loaded again takes the place of the one kept from before.
+        if (_shared != null && _shared != this) Destroy(_shared.gameObject);
+        _shared = this;
         // The object survives scene loads, so its static flags and counters persist across
         // restarts.
         DontDestroyOnLoad(transform.gameObject);

@@ -18,10 +18,11 @@ public class MenuBar : MonoBehaviour
 
 	private void Awake()
 	{
-		// A duplicate is destroyed, but Instance is still set to it below.
+		// A duplicate is destroyed and leaves Instance as it is.
 		if (Instance != null && Instance != this)
 		{
 			Destroy(this.gameObject);
+			return;
 		}
 		
 		Instance = this;

@@ -11,7 +11,7 @@ public class MenuShopButton : MonoBehaviour
 
 	bool _type = false;
 
-	void Start()
+	void OnEnable()
 	{
 		_type = true;
 

@@ -13,15 +13,19 @@ public class PHManager : MonoBehaviour
         Playhaven.requestAppOpen();
     }
 
+    bool isPaused;
+
     /// <summary>
-    /// Each resume from pause counts as another app open. Pausing itself sends nothing.
+    /// Each resume from pause counts as another app open. Pausing itself sends nothing, nor does
+    /// the unpause that the engine sends at start-up.
     /// </summary>
     void OnApplicationPause(bool pauseStatus)
     {
-        if (pauseStatus == false)
+        if (pauseStatus == false && isPaused)
         {
             Playhaven.requestAppOpen();
         }
+        isPaused = pauseStatus;
     }
 
     public void SendContentMoreGames()

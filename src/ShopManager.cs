@@ -568,10 +568,10 @@ public class ShopManager : MonoBehaviour
                 switch (_currentHead._type)
                 { 
                 case ESHOPITEM.HAT:
-                    _currentHead = _hatItem[GameDataManager.Shared._userCostumeData._hatCurCostumeID];
+                    _currentHead = (GameDataManager.Shared._userCostumeData._hatCurCostumeID == 0) ? _hairItem[GameDataManager.Shared._userCostumeData._hairCurCostumeID] : _hatItem[GameDataManager.Shared._userCostumeData._hatCurCostumeID];
                     break;
                 case ESHOPITEM.HAIR:
-                    _currentHead = _hairItem[GameDataManager.Shared._userCostumeData._hairCurCostumeID];
+                    _currentHead = (GameDataManager.Shared._userCostumeData._hairCurCostumeID == 0) ? _hatItem[GameDataManager.Shared._userCostumeData._hatCurCostumeID] : _hairItem[GameDataManager.Shared._userCostumeData._hairCurCostumeID];
                     break;
                 }
             }

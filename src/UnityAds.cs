@@ -64,7 +64,7 @@ public class UnityAds : MonoBehaviour
         // With no network the coroutine ends before the wait loop and no ad is shown, which avoids
         // looping forever.
         if (Application.internetReachability == NetworkReachability.NotReachable) yield break;
-        while (!Advertisement.isReady())
+        while (!Advertisement.isReady(placementId))
         {
             yield return null;
         }

@@ -19,8 +19,9 @@ public class treeManager : MonoBehaviour {
 
 	void Awake()
 	{
+		// A second instance, from the scene loaded again, takes the place of the one kept.
+		if (_shared != null && _shared != this) Destroy(_shared.gameObject);
 		_shared = this;	
-		// A second instance overwrites _shared and is also kept alive.
 		DontDestroyOnLoad(_shared);
 	}
 }

@@ -175,6 +175,21 @@ public class RunTests
         Assert.DoesNotContain("Exception", Game.Log);
     }
 
+    [Fact]
+    public void AMirroredPatternSwapsItsSidesAndLeavesTheTableAsItIs()
+    {
+        Game.ToTitle();
+        GameDataManager data = GameDataManager.Shared;
+        data.patternDic[-1] = new System.Collections.Generic.List<BlockLine> { new BlockLine(0, 9) };
+        data.feverPatternDic[-1] = new System.Collections.Generic.List<BlockLine> { new BlockLine(1, 9) };
+        for (int call = 0; call < 2; call++)
+        {
+            Assert.Equal(new BlockLine(9, 0), data.GetPattern(-1)[0]);
+            Assert.Equal(new BlockLine(9, 1), data.GetFeverPattern(-1)[0]);
+        }
+        Assert.Equal(new BlockLine(0, 9), data.patternDic[-1][0]);
+    }
+
     /// <summary>Ten more deaths counted, then a run (from the title, or again from the box) that
     /// ends in the eleventh.</summary>
     static void DieToTheRatingPopup(bool fromTheBox)
@@ -231,6 +246,8 @@ public class RunTests
         Game.Do("wait 0.6", "click ToMain", "wait 1");
         Assert.True(Game.Active("Start") && Game.Active("Logo"));
         Assert.Equal(E_GAME_MENU, Game.State.eGameState);
+        Assert.Single(Engine.SceneOrder(), go => go.name == "GameState");
+        Assert.Single(Engine.SceneOrder(), go => go.name == "TreeManager");
 
         Game.StartRun();
         Game.Dodge(10, () => UserManager.Shared.GameCoin >= 5);

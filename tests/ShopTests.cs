@@ -106,6 +106,12 @@ public class ShopTests
         Assert.Equal("Hair_1", Game.Find<SpriteRenderer>("Hair").sprite.name);
         Assert.Equal("Hat_0", Game.Find<SpriteRenderer>("Hat").sprite.name);
 
+        // A locked hat left in the centre keeps the hair worn.
+        Game.Do("click ShopButton", "wait 0.2", "click HatItemButton", "drag -140", "wait 0.1", "click CatItemButton", "wait 0.1", "click CoinButton", "wait 0.1");
+        Assert.Equal("TestScene", Application.loadedLevelName);
+        Assert.Equal(0, GameDataManager.Shared.GetHatCostumeID());
+        Assert.Equal(1, GameDataManager.Shared.GetHairCostumeID());
+
         Game.Do("click ShopButton", "wait 0.2", "click GlassItemButton", "drag -70", "wait 0.1", "click CoinButton", "click CoinButton", "wait 0.1");
         Assert.Equal(1, GameDataManager.Shared.GetGlassCostumeID());
         Game.Do("click ShopButton", "wait 0.2", "click GlassItemButton", "drag -70", "wait 0.1");

@@ -26,7 +26,7 @@ namespace UnityEngine.Advertisements
             isInitialized = true;
         }
 
-        public static bool isReady() { return isInitialized; }
+        public static bool isReady(string placementId = null) { return isInitialized; }
 
         /// <summary>Not initialized again, for a new start of the player.</summary>
         public static void Reset() { isInitialized = false; }
