@@ -292,10 +292,10 @@ public class GameDataManager : MonoBehaviour
         if (patternTextData)
         {
             string[,] rawData = CSVReader.SplitCsvGrid(patternTextData.text);
-            int coloumCount = rawData.GetLength(0) - 1;
+            int columnCount = rawData.GetLength(0) - 1;
             // Columns come in left/right pairs, so pattern i uses columns i and i+1. The last grid
             // column is not read: with 7 grid columns, pairs start at 0, 2 and 4.
-            for (int i = 0; i < coloumCount - 1; i += 2)
+            for (int i = 0; i < columnCount - 1; i += 2)
             {
                 // The first four characters of the header are dropped and the rest is parsed as
                 // the id. A repeated id replaces the earlier pattern.
@@ -328,7 +328,7 @@ public class GameDataManager : MonoBehaviour
         if (stageTextData)
         {
             string[,] rawData = CSVReader.SplitCsvGrid(stageTextData.text);
-            int coloumCount = rawData.GetLength(0) - 1;
+            int columnCount = rawData.GetLength(0) - 1;
             int rowCount = rawData.GetLength(1) - 1;
             // Row 0 holds pattern headers and column 0 holds the speed. Each later row becomes one
             // stage in file order, which fixes the order GetFirstStage and GetNextStage walk.
@@ -336,7 +336,7 @@ public class GameDataManager : MonoBehaviour
             {
                 float speed = Convert.ToSingle(rawData[0, i]);
                 StageData stageData = new StageData(speed);
-                for (int j = 1; j < coloumCount; ++j)
+                for (int j = 1; j < columnCount; ++j)
                 {
                     string patternName = rawData[j, 0];
                     // The first seven characters of the header are dropped, and the rest is the
@@ -470,17 +470,17 @@ public class GameDataManager : MonoBehaviour
     public List<int> GetRandomPatternSeqByStage(StageData stageData)
     {
         int index = stageList.IndexOf(stageData);
-        int getnerateStage;
+        int generateStage;
         if (LastStage)
         {
             // The int overload excludes the upper bound, so with 40 stages this picks an index
             // from 32 to 39. Once LastStage is set, the passed stage is ignored.
-            getnerateStage = UnityEngine.Random.Range(32, stageList.Count);
+            generateStage = UnityEngine.Random.Range(32, stageList.Count);
         }
-        else getnerateStage = index;
+        else generateStage = index;
 
-        Debug.Log(getnerateStage);
-        return stageList[getnerateStage].GetRandomPattern();
+        Debug.Log(generateStage);
+        return stageList[generateStage].GetRandomPattern();
     }
 
     private void Swap(ref int a, ref int b)
@@ -589,10 +589,10 @@ public class GameDataManager : MonoBehaviour
         // position and the unlock table by id, so the two must line up.
         string [] skuSplit = sku.Split('.');
 
-        int val = skuSplit.Length - 1;
-        Debug.Log(skuSplit[val]);
-        catList[System.Convert.ToInt32(skuSplit[val])]._isUnLocked = true;
-        SetCostumeData(System.Convert.ToInt32(skuSplit[val]), ESHOPITEM.CAT, true);
+        int lastIndex = skuSplit.Length - 1;
+        Debug.Log(skuSplit[lastIndex]);
+        catList[System.Convert.ToInt32(skuSplit[lastIndex])]._isUnLocked = true;
+        SetCostumeData(System.Convert.ToInt32(skuSplit[lastIndex]), ESHOPITEM.CAT, true);
     }
 
 

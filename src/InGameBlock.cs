@@ -6,9 +6,9 @@ public class InGameBlock : MonoBehaviour {
      
      public float GetBlockHeight(){
          sprite = gameObject.GetComponent<SpriteRenderer>().sprite;
-         float ppu = sprite.bounds.size.y;
-         float rectSize = sprite.rect.height / ppu;
-         ppu = sprite.rect.height/rectSize;
-         return ppu;
+         float height = sprite.bounds.size.y;
+         float pixelsPerUnit = sprite.rect.height / height;
+         height = sprite.rect.height/pixelsPerUnit;
+         return height;
      }
  }

@@ -71,15 +71,15 @@ public class MenuAdsTimer : MonoBehaviour
 			return;
 		}
 
-		long temp = Convert.ToInt64(PlayerPrefs.GetString("LastPlayTime"));
+		long oldTimeBinary = Convert.ToInt64(PlayerPrefs.GetString("LastPlayTime"));
 		
 		int sleepTime = 0;
 		// "0" marks a value that has already been used, so no sleep time is taken off.
-		if (temp != 0)
+		if (oldTimeBinary != 0)
 		{
 			
 			DateTime newTime = DateTime.Now;
-			DateTime oldTime = DateTime.FromBinary(temp);
+			DateTime oldTime = DateTime.FromBinary(oldTimeBinary);
 			
 			print("oldDate: " + oldTime);
 			TimeSpan difference = newTime.Subtract(oldTime);
@@ -89,24 +89,24 @@ public class MenuAdsTimer : MonoBehaviour
 			sleepTime = (int)difference.TotalSeconds;
 		}
 
-		int TempTime = 0;
-		TempTime += PlayerPrefs.GetInt("CurrentLeftMin") * 60;
-		TempTime += PlayerPrefs.GetInt("CurrentLeftSec");
+		int timeLeft = 0;
+		timeLeft += PlayerPrefs.GetInt("CurrentLeftMin") * 60;
+		timeLeft += PlayerPrefs.GetInt("CurrentLeftSec");
 
-		Debug.Log("TempTime : " + TempTime);
+		Debug.Log("TempTime : " + timeLeft);
 		
 		// Example: 2:30 left and 100 s asleep gives 150 - 100 = 50, so Minute 0 and Second 50.
-		TempTime -= (int)sleepTime;
+		timeLeft -= (int)sleepTime;
 
-		if (TempTime <= 0)
+		if (timeLeft <= 0)
 		{
 			AdsEnable = true;
 		}
 
 		else
 		{
-			Minute = TempTime / 60;
-			Second = TempTime %60;
+			Minute = timeLeft / 60;
+			Second = timeLeft %60;
 			// The cooldown goes on from the time left.
 			StartTimer();
 		}
@@ -129,14 +129,14 @@ public class MenuAdsTimer : MonoBehaviour
 			return;
 		}
 
-		long temp = Convert.ToInt64(PlayerPrefs.GetString("LastPlayTime"));
+		long oldTimeBinary = Convert.ToInt64(PlayerPrefs.GetString("LastPlayTime"));
 		
 		int sleepTime = 0;
-		if (temp != 0)
+		if (oldTimeBinary != 0)
 		{
 			
 			DateTime newTime = DateTime.Now;
-			DateTime oldTime = DateTime.FromBinary(temp);
+			DateTime oldTime = DateTime.FromBinary(oldTimeBinary);
 			
 			print("oldDate: " + oldTime);
 			TimeSpan difference = newTime.Subtract(oldTime);
@@ -146,15 +146,15 @@ public class MenuAdsTimer : MonoBehaviour
 			sleepTime = (int)difference.TotalSeconds;
 		}
 		
-		int TempTime = 0;
-		TempTime += PlayerPrefs.GetInt("CurrentLeftMin") * 60;
-		TempTime += PlayerPrefs.GetInt("CurrentLeftSec");
+		int timeLeft = 0;
+		timeLeft += PlayerPrefs.GetInt("CurrentLeftMin") * 60;
+		timeLeft += PlayerPrefs.GetInt("CurrentLeftSec");
 
-		Debug.Log("TempTime : " + TempTime);
+		Debug.Log("TempTime : " + timeLeft);
 
-		TempTime -= (int)sleepTime;
+		timeLeft -= (int)sleepTime;
 
-		if (TempTime <= 0)
+		if (timeLeft <= 0)
 		{
 			Minute = 0;
 			Second = 0;
@@ -162,8 +162,8 @@ public class MenuAdsTimer : MonoBehaviour
 		
 		else
 		{
-			Minute = TempTime / 60;
-			Second = TempTime %60;
+			Minute = timeLeft / 60;
+			Second = timeLeft %60;
 		}
 
 		PlayerPrefs.SetString("LastPlayTime", "0");

@@ -76,9 +76,9 @@ public class MenuEveryPlayButtons : MonoBehaviour
 
 			// This clears the first N entries, where N is the number of true flags, so the flags
 			// must be set in order from index 0.
-			foreach(bool number in state)
+			foreach(bool isOpen in state)
 			{
-				if (number)
+				if (isOpen)
 				{
 					state[Buttonindex] = false;
 					Buttons[Buttonindex].SetActive(false);

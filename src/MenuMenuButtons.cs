@@ -61,9 +61,9 @@ public class MenuMenuButtons : MonoBehaviour
 
 			// Clears the first N buttons for N true flags, so the flags must be set in order from
 			// index 0.
-			foreach(bool number in state)
+			foreach(bool isOpen in state)
 			{
-				if (number)
+				if (isOpen)
 				{
 					state[Buttonindex] = false;
 					Buttons[Buttonindex].SetActive(false);
