@@ -87,8 +87,6 @@ public class ButtonManager : MonoBehaviour {
 		SoundManager.Shared.PlaySFXSound(SoundManager.eSFX.E_SFX_OKNEW);
 	
 
-		int iScore = UserManager.Shared.GameScore + UserManager.Shared.BonusScore;
-
 		_autoFade.m_Fading =false;
 		_autoFade.LoadLevel("ResultScene",0.2f,0.2f,Color.black);
 

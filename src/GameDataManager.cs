@@ -100,7 +100,7 @@ public class GameDataManager : MonoBehaviour
 
         // Anything other than exactly "On" reads as locked. This includes the empty string left by
         // an unhandled type.
-        return (res == "On") ? true : false;
+        return res == "On";
     }
 
 
@@ -108,26 +108,22 @@ public class GameDataManager : MonoBehaviour
     {
         // Convert.ToInt32 turns a null value into 0 and throws FormatException on non-numeric
         // text.
-        int ID = System.Convert.ToInt32(GLManager.saveDataTableList[9]["saveValue"] );
-        return ID;
+        return System.Convert.ToInt32(GLManager.saveDataTableList[9]["saveValue"] );
     }
 
     public int GetGlassCostumeID()
     {
-        int ID = System.Convert.ToInt32(GLManager.saveDataTableList[10]["saveValue"] );
-        return ID;
+        return System.Convert.ToInt32(GLManager.saveDataTableList[10]["saveValue"] );
     }
 
     public int GetHatCostumeID()
     {
-        int ID = System.Convert.ToInt32(GLManager.saveDataTableList[11]["saveValue"] );
-        return ID;
+        return System.Convert.ToInt32(GLManager.saveDataTableList[11]["saveValue"] );
     }
 
     public int GetHairCostumeID()
     {
-        int ID = System.Convert.ToInt32(GLManager.saveDataTableList[12]["saveValue"]);
-        return ID;
+        return System.Convert.ToInt32(GLManager.saveDataTableList[12]["saveValue"]);
     }
 
     public void SetCatCostumeID(int id)
@@ -166,8 +162,7 @@ public class GameDataManager : MonoBehaviour
 
     public int GetCoin()
     {
-        int coin = Convert.ToInt32(GLManager.saveDataTableList[1]["saveValue"]);
-        return coin;
+        return Convert.ToInt32(GLManager.saveDataTableList[1]["saveValue"]);
     }
 
     public void SetBestScore(int bestScore)
@@ -178,8 +173,7 @@ public class GameDataManager : MonoBehaviour
 
     public int GetBestScore()
     {
-        int bestScore = Convert.ToInt32(GLManager.saveDataTableList[0]["saveValue"]);
-        return bestScore;
+        return Convert.ToInt32(GLManager.saveDataTableList[0]["saveValue"]);
     }
 
     public void SetEnableBGM(bool enable)
@@ -209,8 +203,7 @@ public class GameDataManager : MonoBehaviour
     }
     public int GetDeadCount() 
     {
-        int deadcount = Convert.ToInt32(GLManager.saveDataTableList[5]["saveValue"]);
-        return deadcount;
+        return Convert.ToInt32(GLManager.saveDataTableList[5]["saveValue"]);
     }
 
     public void RecordCountPlus()
@@ -223,8 +216,7 @@ public class GameDataManager : MonoBehaviour
     }
     public int GetRecordCount()
     {
-        int Recordcount = Convert.ToInt32(GLManager.saveDataTableList[8]["saveValue"]);
-        return Recordcount;
+        return Convert.ToInt32(GLManager.saveDataTableList[8]["saveValue"]);
     }
 
     public void conDeadCountPlus()
@@ -238,8 +230,7 @@ public class GameDataManager : MonoBehaviour
 
     public int GetconDeadCount()
     {
-        int deadcount = Convert.ToInt32(GLManager.saveDataTableList[6]["saveValue"]);
-        return deadcount;
+        return Convert.ToInt32(GLManager.saveDataTableList[6]["saveValue"]);
     }
     
     public void ResetconDeadCount()
@@ -253,19 +244,19 @@ public class GameDataManager : MonoBehaviour
     public bool isEnableBGM()
     {
         string isEnableBGM = (string)GLManager.saveDataTableList[2]["saveValue"];
-        return (isEnableBGM == "On") ? true : false;
+        return isEnableBGM == "On";
     }
 
     public bool isEnableSFX()
     {
         string isEnableSFX = (string)GLManager.saveDataTableList[3]["saveValue"];
-        return (isEnableSFX == "On") ? true : false;
+        return isEnableSFX == "On";
     }
 
     public bool isEnableRate()
     {
         string isEnableRate = (string)GLManager.saveDataTableList[4]["saveValue"];
-        return (isEnableRate == "On") ? true : false;
+        return isEnableRate == "On";
     }
 
     public IEnumerator initData()
@@ -613,7 +604,6 @@ public class GameDataManager : MonoBehaviour
     public float GetSpacePerBlock()
     {
         // A missing key gives null, which Convert.ToSingle turns into 0.
-        float spacePerBlock = Convert.ToSingle(GetConfigValue("spacePerBlock"));
-        return spacePerBlock;
+        return Convert.ToSingle(GetConfigValue("spacePerBlock"));
     }
 }

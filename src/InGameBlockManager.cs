@@ -81,7 +81,6 @@ public class InGameBlockManager : MonoBehaviour {
 				// The gap is read for every line, so a change to the spacing takes effect on the
 				// next line spawned.
 				float defaultGap = GameDataManager.Shared.GetSpacePerBlock();
-				float blockHeight = 0;
 				Vector3 blockGap = new Vector3 (0f, defaultGap, 0f);
 				
 				// Code 0 is an obstacle, 1 a coin, 2 food, 3 beer; any other value leaves that

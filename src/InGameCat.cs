@@ -158,7 +158,7 @@ public class InGameCat : MonoBehaviour {
 					Debug.Log ("FirstBlock");
 					catAniState.thisAni.Play ("CatSurp");
 					SoundManager.Shared.PlaySFXSound (SoundManager.eSFX.E_SFX_DIE);
-					gameState.GetComponent<InGameState>().eGameState = InGameState.GameState.E_GAME_STOP;
+					gameState.eGameState = InGameState.GameState.E_GAME_STOP;
 					CollState = true;
 				}
 			}
@@ -173,7 +173,7 @@ public class InGameCat : MonoBehaviour {
 
 					SoundManager.Shared.PlaySFXSound (SoundManager.eSFX.E_SFX_DIE);
 
-					gameState.GetComponent<InGameState> ().eGameState = InGameState.GameState.E_GAME_STOP;
+					gameState.eGameState = InGameState.GameState.E_GAME_STOP;
 
 					CollState = true;
 				}

@@ -237,7 +237,7 @@ public class InGameState : MonoBehaviour
                 this.ContinueLabel.text = UserManager.Shared.ContinuedValue[UserManager.Shared.ContinuedCount - UserManager.Shared.isContinued].ToString();
             }
 
-            this.scrollManager.GetComponent<scrollManager>().scrollSpeed = 0;
+            this.scrollManager.scrollSpeed = 0;
             this.Continue.SetActive(true);
         }
 
@@ -288,7 +288,7 @@ public class InGameState : MonoBehaviour
                     MenuEveryShareButton shareButton = GameObject.Find("EveryShareButton").GetComponent<MenuEveryShareButton>();
                     shareButton.StartCoroutine(shareButton.evUpdate());
                     Continue.SetActive(false);
-                    this.scrollManager.GetComponent<scrollManager>().scrollSpeed = 0;
+                    this.scrollManager.scrollSpeed = 0;
                     OverBoxState = true;
                 }
             }

@@ -36,7 +36,6 @@ public class LoadScene : MonoBehaviour {
             AsyncOperation async = Application.LoadLevelAsync("TestScene");
             while (!async.isDone)
             {
-                var p = async.progress * 100.0f;
                 ScriptPercent = async.progress;
                 yield return true;
             }

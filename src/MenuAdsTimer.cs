@@ -96,7 +96,7 @@ public class MenuAdsTimer : MonoBehaviour
 		Debug.Log("TempTime : " + timeLeft);
 		
 		// Example: 2:30 left and 100 s asleep gives 150 - 100 = 50, so Minute 0 and Second 50.
-		timeLeft -= (int)sleepTime;
+		timeLeft -= sleepTime;
 
 		if (timeLeft <= 0)
 		{
@@ -152,7 +152,7 @@ public class MenuAdsTimer : MonoBehaviour
 
 		Debug.Log("TempTime : " + timeLeft);
 
-		timeLeft -= (int)sleepTime;
+		timeLeft -= sleepTime;
 
 		if (timeLeft <= 0)
 		{

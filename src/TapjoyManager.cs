@@ -113,8 +113,7 @@ public class TapjoyManager : MonoBehaviour {
 		public bool isReady() {
             if (_placement != null)
             {
-                bool isReady = _placement.IsContentReady();
-                return isReady;
+                return _placement.IsContentReady();
 			}
 			return false;
 		}

@@ -144,8 +144,8 @@ public class UnityAds : MonoBehaviour
         MenuAdsTimer.Shared.SetTimer();
         MenuAdsTimer.Shared.StartTimer();
 
-        SoundManager.Shared.SetVolBGMSound(GameDataManager.Shared.isEnableBGM () ? true : false);
-        SoundManager.Shared.SetVolSFXSound(GameDataManager.Shared.isEnableSFX () ? true : false);
+        SoundManager.Shared.SetVolBGMSound(GameDataManager.Shared.isEnableBGM ());
+        SoundManager.Shared.SetVolSFXSound(GameDataManager.Shared.isEnableSFX ());
 
         // Bonus score is included, so a game score of 120 with a bonus of 30 is logged as 150.
         int score = UserManager.Shared.GameScore + UserManager.Shared.BonusScore;
