@@ -36,11 +36,11 @@ public class MenuMenuButtons : MonoBehaviour
 		{
 			currentTime += Time.deltaTime;
 			
-			if (currentTime > 0.1f && Buttonindex < 4)
+			if (currentTime > 0.1f && Buttonindex < (int)eButtons.E_LENGTH)
 			{
-				if (Buttonindex == 1)
+				if (Buttonindex == (int)eButtons.E_GOOGLEPLAY)
 				{
-					// The second button's sprites are reset each time it opens.
+					// The Google Play button's sprites are reset each time it opens.
 					Buttons[Buttonindex].GetComponent<UIButton>().hoverSprite = "UI_BTN_BG";
 					Buttons[Buttonindex].GetComponent<UIButton>().normalSprite = "UI_BTN_BG";
 				}
